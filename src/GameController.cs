@@ -3384,8 +3384,7 @@ public class GameController : MonoBehaviour {
 			if(sceneName == "SEAT_S") {
 				if(CheckTouchPos(underSeat2Pos)) {
 					if(!chestOpen) {
-						// Unlike the other seats, this path doesn't set stockScene, so Return goes
-						// to the room rather than back to the seat.
+						stockScene = sceneName;
 						sceneName = "UNDERSEAT";
 					}
 				}

@@ -348,6 +348,13 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void ReturnFromUnderTheSouthSeatLandsOnTheSeat() {
+		Start(g => g.directionName = "1S");
+		Shows(Play("tap 250 450; tap 250 550; tap 250 430"), "scene=UNDERSEAT", "L1=CloseUp/UNDERSEAT_S |");
+		Shows(Play("return"), "scene=SEAT_S");
+	}
+
+	[Fact]
 	public void TapsScaleFromTheScreenAndMissOnAnEdge() {
 		Start();
 		Screen.width = 1000;
