@@ -292,6 +292,7 @@ public class GameController : MonoBehaviour {
 			itemMode = false;
 			itemLook = itemLook2 = false;
 			hotItemName = currentItemName = "Blank";
+			ClearSelectedItemBox();
 		} else {
 			// The open book is reached with the chest open, so chestOpen stays set to return to
 			// that view.

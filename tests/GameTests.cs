@@ -355,6 +355,14 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void ReturnFromTheItemViewUnmarksTheSelectedBox() {
+		Start();
+		Shows(Play("tap 250 450; tap 250 700; tap 280 800; box 1; return"), "item=- hot=Blank", "boxes=PlateR,");
+		Shows(Play("box 1"), "item=- hot=PlateR", "boxes=PlateR*,");
+		Shows(Play("box 1"), "item=PlateR", "L0=Item/PlateR");
+	}
+
+	[Fact]
 	public void TapsScaleFromTheScreenAndMissOnAnEdge() {
 		Start();
 		Screen.width = 1000;
