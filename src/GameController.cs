@@ -510,7 +510,7 @@ public class GameController : MonoBehaviour {
 					} else {
 						baseSceneName = "Room/1S";
 					}
-					if(GetItemStatus("Bar") == 0) {
+					if(GetItemStatus("Bar") == 0 && GetItemStatus("BarButton") == 0) {
 						ol1SceneName = "Room/1S_BAR";
 					}
 				} else {
@@ -1188,7 +1188,7 @@ public class GameController : MonoBehaviour {
 				} else {
 					baseSceneName = "CloseUp/CHAIR_S";
 				}
-				if(GetItemStatus("Bar") == 0) {
+				if(GetItemStatus("Bar") == 0 && GetItemStatus("BarButton") == 0) {
 					ol1SceneName = "CloseUp/CHAIR_S_BAR";
 				}
 			}
@@ -1247,7 +1247,7 @@ public class GameController : MonoBehaviour {
 			}
 			if(sceneName == "SEAT_S") {
 				if(chestOpen) {
-					if(GetItemStatus("Bar") == 0) {
+					if(GetItemStatus("Bar") == 0 && GetItemStatus("BarButton") == 0) {
 						baseSceneName = "CloseUp/SEAT_S_BAR_OPEN";
 					} else if(hookS) {
 						baseSceneName = "CloseUp/HOOKSEAT_S_OPEN";
@@ -1258,7 +1258,7 @@ public class GameController : MonoBehaviour {
 						ol1SceneName = "CloseUp/SEAT_S_OPEN_HOOK";
 					}
 				} else if(sceneLook) {
-					if(GetItemStatus("Bar") == 0) {
+					if(GetItemStatus("Bar") == 0 && GetItemStatus("BarButton") == 0) {
 						baseSceneName = "CloseUp/SEAT_S_UP_BAR";
 					} else {
 						baseSceneName = "CloseUp/SEAT_S_UP";
@@ -1267,7 +1267,7 @@ public class GameController : MonoBehaviour {
 						ol1SceneName = "CloseUp/SEAT_S_UP_PLATE";
 					}
 				} else {
-					if(GetItemStatus("Bar") == 0) {
+					if(GetItemStatus("Bar") == 0 && GetItemStatus("BarButton") == 0) {
 						baseSceneName = "CloseUp/SEAT_S_BAR";
 					} else if(hookS) {
 						baseSceneName = "CloseUp/HOOKSEAT_S";
@@ -1328,7 +1328,7 @@ public class GameController : MonoBehaviour {
 				} else {
 					baseSceneName = "CloseUp/BACKREST_S";
 				}
-				if(GetItemStatus("Bar") == 0) {
+				if(GetItemStatus("Bar") == 0 && GetItemStatus("BarButton") == 0) {
 					ol1SceneName = "CloseUp/BACKREST_S_BAR";
 				}
 			}

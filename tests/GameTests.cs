@@ -155,6 +155,9 @@ public class GameTests {
 		Start(g => Own(g, "AllenS", "AllenT", "Bar", "Button", "CirB", "Cir", "Hook", "KeyB"));
 		Shows(Play("box 7"), "boxes=LeftArrow,Hook,KeyB,Blank,Blank,Blank,Blank |");
 		Shows(Play("box 1"), "boxes=AllenS,AllenT,Bar,Button,CirB,Cir,RightArrow |");
+		Start(g => g.directionName = "1S");
+		Shows(Play("tap 250 450; tap 250 700; tap 300 770; return"), "item=-", "L0=CloseUp/BACKREST_S |", "boxes=BarButton,");
+		Shows(Play("return; return"), "L0=Room/1S |");
 	}
 
 	[Fact]
