@@ -1165,7 +1165,7 @@ public class GameController : MonoBehaviour {
 				if(GetItemStatus("PlateR") == 0) {
 					ol1SceneName = "CloseUp/CHAIR_N_PLATE";
 				}
-				if(GetItemStatus("Button") == 2) {
+				if(GetItemStatus("Button") == 9) {
 					ol2SceneName = "CloseUp/CHAIR_N_BUTTON";
 				}
 			}
