@@ -932,23 +932,23 @@ public class GameController : MonoBehaviour {
 					}
 				}
 				if(cirShelfObjName != "Blank") {
-					ol1SceneName = "CloseUp/LT_3";
+					ol2SceneName = "CloseUp/LT_3";
 					if(cirShelfObjName.Substring(0, 3) == "Squ") {
-						ol1SceneName += "_SQU";
+						ol2SceneName += "_SQU";
 					} else if(cirShelfObjName.Substring(0, 3) == "Tri") {
-						ol1SceneName += "_TRI";
+						ol2SceneName += "_TRI";
 					} else if(cirShelfObjName.Substring(0, 3) == "Cir") {
-						ol1SceneName += "_CIR";
+						ol2SceneName += "_CIR";
 					}
 					if(cirShelfObjName.Length >= 4) {
 						if(cirShelfObjName.Substring(3, 1) == "R") {
-							ol1SceneName += "_R";
+							ol2SceneName += "_R";
 						} else if(cirShelfObjName.Substring(3, 1) == "B") {
-							ol1SceneName += "_B";
+							ol2SceneName += "_B";
 						} else if(cirShelfObjName.Substring(3, 1) == "O") {
-							ol1SceneName += "_O";
+							ol2SceneName += "_O";
 						} else if(cirShelfObjName.Substring(3, 1) == "G") {
-							ol1SceneName += "_G";
+							ol2SceneName += "_G";
 						}
 					}
 				}
