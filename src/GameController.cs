@@ -595,7 +595,7 @@ public class GameController : MonoBehaviour {
 							ol1SceneName = "Room/1W_1_B";
 							break;
 					}
-					if(triShelfObjName != "Blank") {
+					if(squShelfObjName != "Blank") {
 						ol1SceneName += "_OBJ";
 					}
 					switch (cnum2) {
