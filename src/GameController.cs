@@ -217,13 +217,13 @@ public class GameController : MonoBehaviour {
 	}
  
 	/// <summary>
-	/// Once the last ad has closed, that ad is destroyed before a new one is built. The close
-	/// handler is added to each new instance.
+	/// The last ad, shown or not, is destroyed before a new one is built. The close handler is
+	/// added to each new instance.
 	/// </summary>
 	public void RequestInterstitial() {
 		string adUnitId = "YOUR ADMOB ID";
  
-		if(is_close_interstitial){
+		if(interstitial != null){
 			interstitial.Destroy();
 		}
  
