@@ -397,10 +397,10 @@ public class GameController : MonoBehaviour {
 					} else {
 						baseSceneName = "Room/1N";
 					}
-					if(GetItemStatus("PlateR") == 0) {
+					if(GetItemStatus("PlateR") == ORIGIN) {
 						ol1SceneName = "Room/1N_PLATE";
 					}
-					if(GetItemStatus("Button") == 9) {
+					if(GetItemStatus("Button") == DISPOSED) {
 						ol2SceneName = "Room/1N_BUTTON";
 					}
 				} else {
@@ -451,7 +451,7 @@ public class GameController : MonoBehaviour {
 					} else {
 						baseSceneName = "Room/1E";
 					}
-					if(GetItemStatus("PlateB") == 0) {
+					if(GetItemStatus("PlateB") == ORIGIN) {
 						ol1SceneName = "Room/1E_PLATE";
 					}
 				} else {
@@ -510,7 +510,7 @@ public class GameController : MonoBehaviour {
 					} else {
 						baseSceneName = "Room/1S";
 					}
-					if(GetItemStatus("Bar") == 0 && GetItemStatus("BarButton") == 0) {
+					if(GetItemStatus("Bar") == ORIGIN && GetItemStatus("BarButton") == ORIGIN) {
 						ol1SceneName = "Room/1S_BAR";
 					}
 				} else {
@@ -729,7 +729,7 @@ public class GameController : MonoBehaviour {
 				} else {
 					baseSceneName = "Room/2W";
 				}
-				if(GetItemStatus("Brush") == 9) {
+				if(GetItemStatus("Brush") == DISPOSED) {
 					ol1SceneName = "Room/2W_PURPLE";
 				}
 			}
@@ -959,7 +959,7 @@ public class GameController : MonoBehaviour {
 				} else {
 					baseSceneName = "CloseUp/MICROWAVE";
 				}
-				if(GetItemStatus("Brush") == 9) {
+				if(GetItemStatus("Brush") == DISPOSED) {
 					ol2SceneName = "CloseUp/MICROWAVE_PURPLE";
 				}
 				string tmpSceneName = "CloseUp/MICROWAVE";
@@ -1001,7 +1001,7 @@ public class GameController : MonoBehaviour {
 			}
 			if(sceneName == "COLOR_CHEST") {
 				baseSceneName = "CloseUp/COLORCHEST";
-				if(GetItemStatus("Brush") == 0) {
+				if(GetItemStatus("Brush") == ORIGIN) {
 					ol1SceneName = "CloseUp/COLORCHEST_BRUSH";
 				}
 			}
@@ -1016,7 +1016,7 @@ public class GameController : MonoBehaviour {
 				baseSceneName = "CloseUp/NOTE_UP";
 			}
 			if(sceneName == "FCHAIR") {
-				if(fchairOpen && GetItemStatus("Cir") == 0) {
+				if(fchairOpen && GetItemStatus("Cir") == ORIGIN) {
 					baseSceneName = "CloseUp/FCHAIR_OPEN";
 				} else {
 					baseSceneName = "CloseUp/FCHAIR";
@@ -1027,7 +1027,7 @@ public class GameController : MonoBehaviour {
 			}
 			if(sceneName == "ROOM3") {
 				baseSceneName = "CloseUp/ROOM3";
-				if(GetItemStatus("Brush") == 9) {
+				if(GetItemStatus("Brush") == DISPOSED) {
 					ol1SceneName = "CloseUp/ROOM3_PURPLE";
 				}
 			}
@@ -1058,7 +1058,7 @@ public class GameController : MonoBehaviour {
 			if(sceneName == "SECRETBOX") {
 				if(secretBoxOpen) {
 					baseSceneName = "CloseUp/SECRETBOX_OPEN";
-					if(GetItemStatus("Scissor") == 0) {
+					if(GetItemStatus("Scissor") == ORIGIN) {
 						ol1SceneName = "CloseUp/SECRETBOX_SCISSOR";
 					}
 				} else {
@@ -1075,7 +1075,7 @@ public class GameController : MonoBehaviour {
 				if(colorBox1Open) {
 					if(colorBox2Open) {
 						baseSceneName = "CloseUp/2COLORBOX_2OPEN";
-						if(GetItemStatus("AllenT") == 0) {
+						if(GetItemStatus("AllenT") == ORIGIN) {
 							ol1SceneName = "CloseUp/2COLORBOX_2OPEN_ALLEN";
 						}
 					} else {
@@ -1087,7 +1087,7 @@ public class GameController : MonoBehaviour {
 			}
 			if(sceneName == "CHAIRHOLE") {
 				baseSceneName = "CloseUp/CHAIRHOLE";
-				if(GetItemStatus("Note") == 0) {
+				if(GetItemStatus("Note") == ORIGIN) {
 					ol1SceneName = "CloseUp/CHAIRHOLE_NOTE";
 				}
 			}
@@ -1112,9 +1112,9 @@ public class GameController : MonoBehaviour {
 					}
 				} else if(directionName == "2E") {
 					baseSceneName = "CloseUp/CHAIRBOTTOM_2ER";
-					if(GetItemStatus("Scissor") == 9) {
+					if(GetItemStatus("Scissor") == DISPOSED) {
 						ol1SceneName = "CloseUp/CHAIRBOTTOM_2ER_HOLE";
-						if(GetItemStatus("Tri") == 0) {
+						if(GetItemStatus("Tri") == ORIGIN) {
 							ol2SceneName = "CloseUp/CHAIRBOTTOM_2ER_TRI";
 						}
 					}
@@ -1162,10 +1162,10 @@ public class GameController : MonoBehaviour {
 				} else {
 					baseSceneName = "CloseUp/CHAIR_N";
 				}
-				if(GetItemStatus("PlateR") == 0) {
+				if(GetItemStatus("PlateR") == ORIGIN) {
 					ol1SceneName = "CloseUp/CHAIR_N_PLATE";
 				}
-				if(GetItemStatus("Button") == 9) {
+				if(GetItemStatus("Button") == DISPOSED) {
 					ol2SceneName = "CloseUp/CHAIR_N_BUTTON";
 				}
 			}
@@ -1188,7 +1188,7 @@ public class GameController : MonoBehaviour {
 				} else {
 					baseSceneName = "CloseUp/CHAIR_S";
 				}
-				if(GetItemStatus("Bar") == 0 && GetItemStatus("BarButton") == 0) {
+				if(GetItemStatus("Bar") == ORIGIN && GetItemStatus("BarButton") == ORIGIN) {
 					ol1SceneName = "CloseUp/CHAIR_S_BAR";
 				}
 			}
@@ -1206,10 +1206,10 @@ public class GameController : MonoBehaviour {
 					} else {
 						baseSceneName = "CloseUp/SEAT_N_OPEN";
 					}
-					if(GetItemStatus("AllenS") == 0) {
+					if(GetItemStatus("AllenS") == ORIGIN) {
 						ol2SceneName = "CloseUp/SEAT_N_OPEN_ALLEN";
 					}
-					if(GetItemStatus("Squ") == 0) {
+					if(GetItemStatus("Squ") == ORIGIN) {
 						ol1SceneName = "CloseUp/SEAT_N_OPEN_SQU";
 					}
 				} else if(sceneLook) {
@@ -1226,7 +1226,7 @@ public class GameController : MonoBehaviour {
 				if(chestOpen) {
 					if(hookE) {
 						baseSceneName = "CloseUp/HOOKSEAT_E_OPEN";
-						if(GetItemStatus("KeyB") == 0) {
+						if(GetItemStatus("KeyB") == ORIGIN) {
 							ol1SceneName = "CloseUp/HOOKSEAT_E_KEY";
 						}
 					} else {
@@ -1237,7 +1237,7 @@ public class GameController : MonoBehaviour {
 				} else {
 					if(hookE) {
 						baseSceneName = "CloseUp/HOOKSEAT_E";
-						if(GetItemStatus("KeyB") == 0) {
+						if(GetItemStatus("KeyB") == ORIGIN) {
 							ol1SceneName = "CloseUp/HOOKSEAT_E_KEY";
 						}
 					} else {
@@ -1247,27 +1247,27 @@ public class GameController : MonoBehaviour {
 			}
 			if(sceneName == "SEAT_S") {
 				if(chestOpen) {
-					if(GetItemStatus("Bar") == 0 && GetItemStatus("BarButton") == 0) {
+					if(GetItemStatus("Bar") == ORIGIN && GetItemStatus("BarButton") == ORIGIN) {
 						baseSceneName = "CloseUp/SEAT_S_BAR_OPEN";
 					} else if(hookS) {
 						baseSceneName = "CloseUp/HOOKSEAT_S_OPEN";
 					} else {
 						baseSceneName = "CloseUp/SEAT_S_OPEN";
 					}
-					if(GetItemStatus("Hook") == 0) {
+					if(GetItemStatus("Hook") == ORIGIN) {
 						ol1SceneName = "CloseUp/SEAT_S_OPEN_HOOK";
 					}
 				} else if(sceneLook) {
-					if(GetItemStatus("Bar") == 0 && GetItemStatus("BarButton") == 0) {
+					if(GetItemStatus("Bar") == ORIGIN && GetItemStatus("BarButton") == ORIGIN) {
 						baseSceneName = "CloseUp/SEAT_S_UP_BAR";
 					} else {
 						baseSceneName = "CloseUp/SEAT_S_UP";
 					}
-					if(GetItemStatus("PlateO") == 0) {
+					if(GetItemStatus("PlateO") == ORIGIN) {
 						ol1SceneName = "CloseUp/SEAT_S_UP_PLATE";
 					}
 				} else {
-					if(GetItemStatus("Bar") == 0 && GetItemStatus("BarButton") == 0) {
+					if(GetItemStatus("Bar") == ORIGIN && GetItemStatus("BarButton") == ORIGIN) {
 						baseSceneName = "CloseUp/SEAT_S_BAR";
 					} else if(hookS) {
 						baseSceneName = "CloseUp/HOOKSEAT_S";
@@ -1283,7 +1283,7 @@ public class GameController : MonoBehaviour {
 					} else {
 						baseSceneName = "CloseUp/SEAT_W_OPEN";
 					}
-					if(GetItemStatus("PlateG") == 0) {
+					if(GetItemStatus("PlateG") == ORIGIN) {
 						ol1SceneName = "CloseUp/SEAT_W_OPEN_PLATE";
 					}
 				} else if(sceneLook) {
@@ -1303,7 +1303,7 @@ public class GameController : MonoBehaviour {
 					} else {
 						baseSceneName = "CloseUp/BACKREST_N";
 					}
-					if(GetItemStatus("PlateR") == 0) {
+					if(GetItemStatus("PlateR") == ORIGIN) {
 						ol1SceneName = "CloseUp/BACKREST_N_PLATE";
 					}
 				} else {
@@ -1328,7 +1328,7 @@ public class GameController : MonoBehaviour {
 				} else {
 					baseSceneName = "CloseUp/BACKREST_S";
 				}
-				if(GetItemStatus("Bar") == 0 && GetItemStatus("BarButton") == 0) {
+				if(GetItemStatus("Bar") == ORIGIN && GetItemStatus("BarButton") == ORIGIN) {
 					ol1SceneName = "CloseUp/BACKREST_S_BAR";
 				}
 			}
@@ -1477,7 +1477,7 @@ public class GameController : MonoBehaviour {
 			}
 			if(sceneName == "HOOKKEY") {
 				baseSceneName = "CloseUp/HOOKKEY";
-				if(GetItemStatus("KeyB") == 0) {
+				if(GetItemStatus("KeyB") == ORIGIN) {
 					ol1SceneName = "CloseUp/HOOKKEY_KEY";
 				}
 			}
@@ -1497,7 +1497,7 @@ public class GameController : MonoBehaviour {
 			}
 			if(sceneName == "SWITCH") {
 				if(roomLight) {
-					if(GetItemStatus("Button") == 9) {
+					if(GetItemStatus("Button") == DISPOSED) {
 						baseSceneName = "CloseUp/SWITCH_BUTTON";
 					} else {
 						baseSceneName = "CloseUp/SWITCH";
@@ -1509,7 +1509,7 @@ public class GameController : MonoBehaviour {
 			}
 			if(sceneName == "FLOOR") {
 				baseSceneName = "CloseUp/FLOOR";
-				if(GetItemStatus("PlateB") == 0) {
+				if(GetItemStatus("PlateB") == ORIGIN) {
 					ol1SceneName = "CloseUp/FLOOR_PLATE";
 				}
 			}
@@ -1982,7 +1982,7 @@ public class GameController : MonoBehaviour {
 						}
 					}
 					if(CheckTouchPos(floorPos)) {
-						if(GetItemStatus("PlateB") == 0) {
+						if(GetItemStatus("PlateB") == ORIGIN) {
 							sceneName = "FLOOR";
 						}
 					}
@@ -2128,7 +2128,7 @@ public class GameController : MonoBehaviour {
 					SetItemStatus("Brush", DISPOSED, true);
 				} else if(!sceneLook && mwObjName != "Blank") {
 					if(CheckTouchPos(mwRPos)) {
-						if(GetItemStatus("Brush") == 9) {
+						if(GetItemStatus("Brush") == DISPOSED) {
 							click2Sound.Play();
 							StartCoroutine(MomentAnime("CloseUp/BTNDWN_P", 0.3f));
 							StartCoroutine(MicroWaveAnime(PURPLE));
@@ -2158,7 +2158,7 @@ public class GameController : MonoBehaviour {
 					}
 				} else {
 					if(CheckTouchPos(mwRPos)) {
-						if(GetItemStatus("Brush") == 9) {
+						if(GetItemStatus("Brush") == DISPOSED) {
 							click2Sound.Play();
 							StartCoroutine(MomentAnime("CloseUp/BTNDWN_P", 0.3f));
 						} else {
@@ -2356,7 +2356,7 @@ public class GameController : MonoBehaviour {
 				}
 				if(fchairOpen) {
 					if(CheckTouchPos(cirGetPos)) {
-						if(GetItemStatus("Cir") == 0) {
+						if(GetItemStatus("Cir") == ORIGIN) {
 							GotItemProcedure("Cir");
 						}
 					}
@@ -2492,7 +2492,7 @@ public class GameController : MonoBehaviour {
 			if(sceneName == "2COLORBOX") {
 				if(CheckTouchPos(colorBoxAllenPos)) {
 					if(colorBox1Open && colorBox2Open) {
-						if(GetItemStatus("AllenT") == 0) {
+						if(GetItemStatus("AllenT") == ORIGIN) {
 							GotItemProcedure("AllenT");
 						}						
 					}
@@ -2548,7 +2548,7 @@ public class GameController : MonoBehaviour {
 					// A tap on an open box takes the scissors, if still there, and the same tap
 					// then falls into the screw branch, where the open box blocks any change.
 					if(secretBoxOpen) {
-						if(GetItemStatus("Scissor") == 0) {
+						if(GetItemStatus("Scissor") == ORIGIN) {
 							GotItemProcedure("Scissor");
 						}
 					}
@@ -2571,7 +2571,7 @@ public class GameController : MonoBehaviour {
 			}
 			if(sceneName == "CHAIRHOLE") {
 				if(CheckTouchPos(noteGetPos)) {
-					if(GetItemStatus("Note") == 0) {
+					if(GetItemStatus("Note") == ORIGIN) {
 						GotItemProcedure("Note");
 					}
 				}
@@ -2584,14 +2584,14 @@ public class GameController : MonoBehaviour {
 					}
 				} else if(directionName == "2E") {
 					if(CheckTouchPos(triGetPos)) {
-						if(GetItemStatus("Tri") == 0) {
+						if(GetItemStatus("Tri") == ORIGIN) {
 							GotItemProcedure("Tri");
 						}
 					}
 					if(CheckTouchPos(holePos)) {
 						// Once the scissors are gone, the cut hole leads to the note. Before that,
 						// holding the scissors plays the cutting sequence that uses them up.
-						if(GetItemStatus("Scissor") == 9) {
+						if(GetItemStatus("Scissor") == DISPOSED) {
 							stockScene = sceneName;
 							sceneName = "CHAIRHOLE";
 						} else if(hotItemName == "Scissor") {
@@ -2642,7 +2642,7 @@ public class GameController : MonoBehaviour {
 			}
 			if(sceneName == "COLOR_CHEST") {
 				if(CheckTouchPos(brushPos)) {
-					if(GetItemStatus("Brush") == 0) {
+					if(GetItemStatus("Brush") == ORIGIN) {
 						GotItemProcedure("Brush");
 					}
 				}
@@ -3177,7 +3177,7 @@ public class GameController : MonoBehaviour {
 				// first (DISPOSED), then the same tap area turns the light on and off.
 				if(escapeDoorLock) {
 					if(CheckTouchPos(switchOnPos)) {
-						if(GetItemStatus("Button") == 9) {
+						if(GetItemStatus("Button") == DISPOSED) {
 							// Each light toggle is saved, since roomLight changes what every wall
 							// shows.
 							if(roomLight) {
@@ -3201,14 +3201,14 @@ public class GameController : MonoBehaviour {
 			}
 			if(sceneName == "FLOOR") {
 				if(CheckTouchPos(plateBPos)) {
-					if(GetItemStatus("PlateB") == 0) {
+					if(GetItemStatus("PlateB") == ORIGIN) {
 						GotItemProcedure("PlateB");
 					}
 				}
 			}
 			if(sceneName == "BACKREST_N") {
 				if(CheckTouchPos(plateRPos)) {
-					if(GetItemStatus("PlateR") == 0) {
+					if(GetItemStatus("PlateR") == ORIGIN) {
 						GotItemProcedure("PlateR");
 					}
 				}
@@ -3221,7 +3221,7 @@ public class GameController : MonoBehaviour {
 					}
 				}
 				if(CheckTouchPos(barPos)) {
-					if(GetItemStatus("BarButton") == 0) {
+					if(GetItemStatus("BarButton") == ORIGIN) {
 						GotItemProcedure("BarButton");
 					}
 				}
@@ -3235,14 +3235,14 @@ public class GameController : MonoBehaviour {
 				}
 				if(CheckTouchPos(allenSPos)) {
 					if(chestOpen) {
-						if(GetItemStatus("AllenS") == 0) {
+						if(GetItemStatus("AllenS") == ORIGIN) {
 							GotItemProcedure("AllenS");
 						}
 					}
 				}
 				if(CheckTouchPos(squGetPos)) {
 					if(chestOpen) {
-						if(GetItemStatus("Squ") == 0) {
+						if(GetItemStatus("Squ") == ORIGIN) {
 							GotItemProcedure("Squ");
 						}
 					}
@@ -3305,7 +3305,7 @@ public class GameController : MonoBehaviour {
 			}
 			if(sceneName == "HOOKKEY") {
 				if(CheckTouchPos(keyGetPos)) {
-					if(GetItemStatus("KeyB") == 0) {
+					if(GetItemStatus("KeyB") == ORIGIN) {
 						GotItemProcedure("KeyB");
 					}
 				}
@@ -3390,12 +3390,12 @@ public class GameController : MonoBehaviour {
 					}
 				}
 				if(CheckTouchPos(dentPos)) {
-					if(GetItemStatus("PlateO") == 0 && sceneLook) {
+					if(GetItemStatus("PlateO") == ORIGIN && sceneLook) {
 						GotItemProcedure("PlateO");
 					}
 				}
 				if(CheckTouchPos(openBookPos)) {
-					if(chestOpen && GetItemStatus("Hook") == 0) {
+					if(chestOpen && GetItemStatus("Hook") == ORIGIN) {
 						GotItemProcedure("Hook");
 					}
 				}
@@ -3458,7 +3458,7 @@ public class GameController : MonoBehaviour {
 				if(CheckTouchPos(openBookPos)) {
 					// The first open-book tap with the chest open takes the green plate; later
 					// taps open the book view.
-					if(chestOpen && GetItemStatus("PlateG") == 0) {
+					if(chestOpen && GetItemStatus("PlateG") == ORIGIN) {
 						GotItemProcedure("PlateG");
 					} else if(chestOpen) {
 						paperSnd = true;
@@ -4169,7 +4169,7 @@ public class GameController : MonoBehaviour {
 				return item[i].itemStatus;
 			}
 		}
-		return 0;
+		return ORIGIN;
 	}
 	
 	void ChangeDirectionButton() {
