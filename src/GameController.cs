@@ -1752,40 +1752,40 @@ public class GameController : MonoBehaviour {
 			}
 			if(sceneName == "CHAIR_PUZZLE") {
 				baseSceneName = "CloseUp/CHAIR_PUZZLE";
-				if(chr1 == 1) {
+				if(chr1 == RED) {
 					ol1SceneName = "CloseUp/1_R";
-				} else if(chr1 == 4) {
+				} else if(chr1 == GREEN) {
 					ol1SceneName = "CloseUp/1_G";
-				} else if(chr1 == 3) {
+				} else if(chr1 == ORANGE) {
 					ol1SceneName = "CloseUp/1_O";
-				} else if(chr1 == 2) {
+				} else if(chr1 == BLUE) {
 					ol1SceneName = "CloseUp/1_B";
 				}
-				if(chr2 == 1) {
+				if(chr2 == RED) {
 					ol2SceneName = "CloseUp/2_R";
-				} else if(chr2 == 4) {
+				} else if(chr2 == GREEN) {
 					ol2SceneName = "CloseUp/2_G";
-				} else if(chr2 == 3) {
+				} else if(chr2 == ORANGE) {
 					ol2SceneName = "CloseUp/2_O";
-				} else if(chr2 == 2) {
+				} else if(chr2 == BLUE) {
 					ol2SceneName = "CloseUp/2_B";
 				}
-				if(chr3 == 1) {
+				if(chr3 == RED) {
 					ol3SceneName = "CloseUp/3_R";
-				} else if(chr3 == 4) {
+				} else if(chr3 == GREEN) {
 					ol3SceneName = "CloseUp/3_G";
-				} else if(chr3 == 3) {
+				} else if(chr3 == ORANGE) {
 					ol3SceneName = "CloseUp/3_O";
-				} else if(chr3 == 2) {
+				} else if(chr3 == BLUE) {
 					ol3SceneName = "CloseUp/3_B";
 				}
-				if(chr4 == 1) {
+				if(chr4 == RED) {
 					ol4SceneName = "CloseUp/4_R";
-				} else if(chr4 == 4) {
+				} else if(chr4 == GREEN) {
 					ol4SceneName = "CloseUp/4_G";
-				} else if(chr4 == 3) {
+				} else if(chr4 == ORANGE) {
 					ol4SceneName = "CloseUp/4_O";
-				} else if(chr4 == 2) {
+				} else if(chr4 == BLUE) {
 					ol4SceneName = "CloseUp/4_B";
 				}
 			}
@@ -2758,94 +2758,94 @@ public class GameController : MonoBehaviour {
 			}
 			if(sceneName == "CHAIR_PUZZLE") {
 				if(CheckTouchPos(chr1Pos)) {
-					// Each plate slot holds one plate, coded 1 red, 2 blue, 3 orange, 4 green;
+					// Each plate slot holds one plate, coded by colour (RED, BLUE, ORANGE, GREEN);
 					// NONE means empty. Placing a plate returns the old one to the inventory.
 					// Tapping without a plate empties the slot.
 					if(hotItemName == "PlateR") {
 						SetItemStatus("PlateR", PLACED, true);
 						switch (chr1) {
-							case 4:
+							case GREEN:
 								SetItemStatus("PlateG", OWNED, true);
 								break;
-							case 3:
+							case ORANGE:
 								SetItemStatus("PlateO", OWNED, true);
 								break;
-							case 2:
+							case BLUE:
 								SetItemStatus("PlateB", OWNED, true);
 								break;
 						}
-						chr1 = 1;
+						chr1 = RED;
 						noClkSnd = true;
 						click2Sound.Play();
 					} else if(hotItemName == "PlateG") {
 						SetItemStatus("PlateG", PLACED, true);
 						switch (chr1) {
-							case 1:
+							case RED:
 								SetItemStatus("PlateR", OWNED, true);
 								break;
-							case 3:
+							case ORANGE:
 								SetItemStatus("PlateO", OWNED, true);
 								break;
-							case 2:
+							case BLUE:
 								SetItemStatus("PlateB", OWNED, true);
 								break;
 						}
-						chr1 = 4;
+						chr1 = GREEN;
 						noClkSnd = true;
 						click2Sound.Play();
 					} else if(hotItemName == "PlateO") {
 						SetItemStatus("PlateO", PLACED, true);
 						switch (chr1) {
-							case 1:
+							case RED:
 								SetItemStatus("PlateR", OWNED, true);
 								break;
-							case 4:
+							case GREEN:
 								SetItemStatus("PlateG", OWNED, true);
 								break;
-							case 2:
+							case BLUE:
 								SetItemStatus("PlateB", OWNED, true);
 								break;
 						}
-						chr1 = 3;
+						chr1 = ORANGE;
 						noClkSnd = true;
 						click2Sound.Play();
 					} else if(hotItemName == "PlateB") {
 						SetItemStatus("PlateB", PLACED, true);
 						switch (chr1) {
-							case 1:
+							case RED:
 								SetItemStatus("PlateR", OWNED, true);
 								break;
-							case 4:
+							case GREEN:
 								SetItemStatus("PlateG", OWNED, true);
 								break;
-							case 3:
+							case ORANGE:
 								SetItemStatus("PlateO", OWNED, true);
 								break;
 						}
-						chr1 = 2;
+						chr1 = BLUE;
 						noClkSnd = true;
 						click2Sound.Play();
 					} else {
 						switch (chr1) {
-							case 1:
+							case RED:
 								SetItemStatus("PlateR", OWNED, true);
 								chr1 = NONE;
 								noClkSnd = true;
 								click2Sound.Play();
 								break;
-							case 4:
+							case GREEN:
 								SetItemStatus("PlateG", OWNED, true);
 								chr1 = NONE;
 								noClkSnd = true;
 								click2Sound.Play();
 								break;
-							case 3:
+							case ORANGE:
 								SetItemStatus("PlateO", OWNED, true);
 								chr1 = NONE;
 								noClkSnd = true;
 								click2Sound.Play();
 								break;
-							case 2:
+							case BLUE:
 								SetItemStatus("PlateB", OWNED, true);
 								chr1 = NONE;
 								noClkSnd = true;
@@ -2858,88 +2858,88 @@ public class GameController : MonoBehaviour {
 					if(hotItemName == "PlateR") {
 						SetItemStatus("PlateR", PLACED, true);
 						switch (chr2) {
-							case 4:
+							case GREEN:
 								SetItemStatus("PlateG", OWNED, true);
 								break;
-							case 3:
+							case ORANGE:
 								SetItemStatus("PlateO", OWNED, true);
 								break;
-							case 2:
+							case BLUE:
 								SetItemStatus("PlateB", OWNED, true);
 								break;
 						}
-						chr2 = 1;
+						chr2 = RED;
 						noClkSnd = true;
 						click2Sound.Play();
 					} else if(hotItemName == "PlateG") {
 						SetItemStatus("PlateG", PLACED, true);
 						switch (chr2) {
-							case 1:
+							case RED:
 								SetItemStatus("PlateR", OWNED, true);
 								break;
-							case 3:
+							case ORANGE:
 								SetItemStatus("PlateO", OWNED, true);
 								break;
-							case 2:
+							case BLUE:
 								SetItemStatus("PlateB", OWNED, true);
 								break;
 						}
-						chr2 = 4;
+						chr2 = GREEN;
 						noClkSnd = true;
 						click2Sound.Play();
 					} else if(hotItemName == "PlateO") {
 						SetItemStatus("PlateO", PLACED, true);
 						switch (chr2) {
-							case 1:
+							case RED:
 								SetItemStatus("PlateR", OWNED, true);
 								break;
-							case 4:
+							case GREEN:
 								SetItemStatus("PlateG", OWNED, true);
 								break;
-							case 2:
+							case BLUE:
 								SetItemStatus("PlateB", OWNED, true);
 								break;
 						}
-						chr2 = 3;
+						chr2 = ORANGE;
 						noClkSnd = true;
 						click2Sound.Play();
 					} else if(hotItemName == "PlateB") {
 						SetItemStatus("PlateB", PLACED, true);
 						switch (chr2) {
-							case 1:
+							case RED:
 								SetItemStatus("PlateR", OWNED, true);
 								break;
-							case 4:
+							case GREEN:
 								SetItemStatus("PlateG", OWNED, true);
 								break;
-							case 3:
+							case ORANGE:
 								SetItemStatus("PlateO", OWNED, true);
 								break;
 						}
-						chr2 = 2;
+						chr2 = BLUE;
 						noClkSnd = true;
 						click2Sound.Play();
 					} else {
 						switch (chr2) {
-							case 1:
+							case RED:
 								SetItemStatus("PlateR", OWNED, true);
 								chr2 = NONE;
 								noClkSnd = true;
 								click2Sound.Play();
 								break;
-							case 4:
+							case GREEN:
 								SetItemStatus("PlateG", OWNED, true);
 								chr2 = NONE;
 								noClkSnd = true;
 								click2Sound.Play();
 								break;
-							case 3:
+							case ORANGE:
 								SetItemStatus("PlateO", OWNED, true);
 								chr2 = NONE;
 								noClkSnd = true;
 								click2Sound.Play();
 								break;
-							case 2:
+							case BLUE:
 								SetItemStatus("PlateB", OWNED, true);
 								chr2 = NONE;
 								noClkSnd = true;
@@ -2952,88 +2952,88 @@ public class GameController : MonoBehaviour {
 					if(hotItemName == "PlateR") {
 						SetItemStatus("PlateR", PLACED, true);
 						switch (chr3) {
-							case 4:
+							case GREEN:
 								SetItemStatus("PlateG", OWNED, true);
 								break;
-							case 3:
+							case ORANGE:
 								SetItemStatus("PlateO", OWNED, true);
 								break;
-							case 2:
+							case BLUE:
 								SetItemStatus("PlateB", OWNED, true);
 								break;
 						}
-						chr3 = 1;
+						chr3 = RED;
 						noClkSnd = true;
 						click2Sound.Play();
 					} else if(hotItemName == "PlateG") {
 						SetItemStatus("PlateG", PLACED, true);
 						switch (chr3) {
-							case 1:
+							case RED:
 								SetItemStatus("PlateR", OWNED, true);
 								break;
-							case 3:
+							case ORANGE:
 								SetItemStatus("PlateO", OWNED, true);
 								break;
-							case 2:
+							case BLUE:
 								SetItemStatus("PlateB", OWNED, true);
 								break;
 						}
-						chr3 = 4;
+						chr3 = GREEN;
 						noClkSnd = true;
 						click2Sound.Play();
 					} else if(hotItemName == "PlateO") {
 						SetItemStatus("PlateO", PLACED, true);
 						switch (chr3) {
-							case 1:
+							case RED:
 								SetItemStatus("PlateR", OWNED, true);
 								break;
-							case 4:
+							case GREEN:
 								SetItemStatus("PlateG", OWNED, true);
 								break;
-							case 2:
+							case BLUE:
 								SetItemStatus("PlateB", OWNED, true);
 								break;
 						}
-						chr3 = 3;
+						chr3 = ORANGE;
 						noClkSnd = true;
 						click2Sound.Play();
 					} else if(hotItemName == "PlateB") {
 						SetItemStatus("PlateB", PLACED, true);
 						switch (chr3) {
-							case 1:
+							case RED:
 								SetItemStatus("PlateR", OWNED, true);
 								break;
-							case 4:
+							case GREEN:
 								SetItemStatus("PlateG", OWNED, true);
 								break;
-							case 3:
+							case ORANGE:
 								SetItemStatus("PlateO", OWNED, true);
 								break;
 						}
-						chr3 = 2;
+						chr3 = BLUE;
 						noClkSnd = true;
 						click2Sound.Play();
 					} else {
 						switch (chr3) {
-							case 1:
+							case RED:
 								SetItemStatus("PlateR", OWNED, true);
 								chr3 = NONE;
 								noClkSnd = true;
 								click2Sound.Play();
 								break;
-							case 4:
+							case GREEN:
 								SetItemStatus("PlateG", OWNED, true);
 								chr3 = NONE;
 								noClkSnd = true;
 								click2Sound.Play();
 								break;
-							case 3:
+							case ORANGE:
 								SetItemStatus("PlateO", OWNED, true);
 								chr3 = NONE;
 								noClkSnd = true;
 								click2Sound.Play();
 								break;
-							case 2:
+							case BLUE:
 								SetItemStatus("PlateB", OWNED, true);
 								chr3 = NONE;
 								noClkSnd = true;
@@ -3046,88 +3046,88 @@ public class GameController : MonoBehaviour {
 					if(hotItemName == "PlateR") {
 						SetItemStatus("PlateR", PLACED, true);
 						switch (chr4) {
-							case 4:
+							case GREEN:
 								SetItemStatus("PlateG", OWNED, true);
 								break;
-							case 3:
+							case ORANGE:
 								SetItemStatus("PlateO", OWNED, true);
 								break;
-							case 2:
+							case BLUE:
 								SetItemStatus("PlateB", OWNED, true);
 								break;
 						}
-						chr4 = 1;
+						chr4 = RED;
 						noClkSnd = true;
 						click2Sound.Play();
 					} else if(hotItemName == "PlateG") {
 						SetItemStatus("PlateG", PLACED, true);
 						switch (chr4) {
-							case 1:
+							case RED:
 								SetItemStatus("PlateR", OWNED, true);
 								break;
-							case 3:
+							case ORANGE:
 								SetItemStatus("PlateO", OWNED, true);
 								break;
-							case 2:
+							case BLUE:
 								SetItemStatus("PlateB", OWNED, true);
 								break;
 						}
-						chr4 = 4;
+						chr4 = GREEN;
 						noClkSnd = true;
 						click2Sound.Play();
 					} else if(hotItemName == "PlateO") {
 						SetItemStatus("PlateO", PLACED, true);
 						switch (chr4) {
-							case 1:
+							case RED:
 								SetItemStatus("PlateR", OWNED, true);
 								break;
-							case 4:
+							case GREEN:
 								SetItemStatus("PlateG", OWNED, true);
 								break;
-							case 2:
+							case BLUE:
 								SetItemStatus("PlateB", OWNED, true);
 								break;
 						}
-						chr4 = 3;
+						chr4 = ORANGE;
 						noClkSnd = true;
 						click2Sound.Play();
 					} else if(hotItemName == "PlateB") {
 						SetItemStatus("PlateB", PLACED, true);
 						switch (chr4) {
-							case 1:
+							case RED:
 								SetItemStatus("PlateR", OWNED, true);
 								break;
-							case 4:
+							case GREEN:
 								SetItemStatus("PlateG", OWNED, true);
 								break;
-							case 3:
+							case ORANGE:
 								SetItemStatus("PlateO", OWNED, true);
 								break;
 						}
-						chr4 = 2;
+						chr4 = BLUE;
 						noClkSnd = true;
 						click2Sound.Play();
 					} else {
 						switch (chr4) {
-							case 1:
+							case RED:
 								SetItemStatus("PlateR", OWNED, true);
 								chr4 = NONE;
 								noClkSnd = true;
 								click2Sound.Play();
 								break;
-							case 4:
+							case GREEN:
 								SetItemStatus("PlateG", OWNED, true);
 								chr4 = NONE;
 								noClkSnd = true;
 								click2Sound.Play();
 								break;
-							case 3:
+							case ORANGE:
 								SetItemStatus("PlateO", OWNED, true);
 								chr4 = NONE;
 								noClkSnd = true;
 								click2Sound.Play();
 								break;
-							case 2:
+							case BLUE:
 								SetItemStatus("PlateB", OWNED, true);
 								chr4 = NONE;
 								noClkSnd = true;
@@ -3139,7 +3139,7 @@ public class GameController : MonoBehaviour {
 				if(CheckTouchPos(chestUpOpenPos)) {
 					if(chestOLock) {
 						// The orange drawer needs orange, green, red and blue in slots 1 to 4.
-						if(chr1 == 3 && chr2 == 4 && chr3 == 1 && chr4 == 2) {
+						if(chr1 == ORANGE && chr2 == GREEN && chr3 == RED && chr4 == BLUE) {
 							SetScene();
 							StartCoroutine(OrangeDrawerAnime());
 							return;
