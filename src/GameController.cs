@@ -20,7 +20,7 @@ public class GameController : MonoBehaviour {
 	private const float refWidth = 500f;
 	private const float refHeight = 853f;
 	
-	// layer
+	// information window status
 	private const int COVER = 0;
 	private const int HOWTO = 1;
 	private const int LANGUAGE = 2;
@@ -4764,7 +4764,7 @@ public class GameController : MonoBehaviour {
 		}
 		// Window states: 0 menu, 1 help pages, 2 language. The help pages loop 0..2 and then
 		// return to the menu.
-		if (informationStatus == 0) {
+		if (informationStatus == COVER) {
 			if (CheckTouchPos (titlePos)) {
 				searchSound.Play ();
 				SceneManager.LoadScene ("Title");
@@ -4784,7 +4784,7 @@ public class GameController : MonoBehaviour {
 				howtoPage ++;
 				if (howtoPage >= 3) {
 					howtoPage = 0;
-					informationStatus = 0;
+					informationStatus = COVER;
 				}
 				DisplayInformation ();
 			}
@@ -4793,13 +4793,13 @@ public class GameController : MonoBehaviour {
 				searchSound.Play ();
 				japanMode = true;
 				SaveData();
-				informationStatus = 0;
+				informationStatus = COVER;
 				DisplayInformation ();
 			} else if (CheckTouchPos (englishPos)) {
 				searchSound.Play ();
 				japanMode = false;
 				SaveData();
-				informationStatus = 0;
+				informationStatus = COVER;
 				DisplayInformation ();
 			}
 		}
@@ -4809,7 +4809,7 @@ public class GameController : MonoBehaviour {
 		searchSound.Play ();
 		informationMode = true;
 		disabledUI = true;
-		informationStatus = 0;
+		informationStatus = COVER;
 		DisplayInformation ();
 		informationWindow.gameObject.SetActive (true);
 		SwitchButtons (false);
