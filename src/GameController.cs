@@ -3987,14 +3987,14 @@ public class GameController : MonoBehaviour {
 	/// Shows a frame on overlay 8 for tm seconds; the SetScene that follows clears it because
 	/// SetScene always clears layer 8.
 	/// </summary>
-	IEnumerator MomentAnime(string SceneName, float tm) {
-		SetSceneImage(SceneName, 8);
+	IEnumerator MomentAnime(string imgName, float tm) {
+		SetSceneImage(imgName, 8);
 		yield return new WaitForSeconds(tm);
 		SetScene();
 	}
 
-	void SwitchButtons(bool bl) {
-		if(bl) {
+	void SwitchButtons(bool active) {
+		if(active) {
 			goRightButton.gameObject.SetActive(true);
 			goLeftButton.gameObject.SetActive(true);
 			returnButton.gameObject.SetActive(true);
@@ -4112,14 +4112,14 @@ public class GameController : MonoBehaviour {
 		}
 	}
 
-	void GotItemProcedure(string str) {
+	void GotItemProcedure(string itemName) {
 		gotItem = true;
-		currentItemName = str;
+		currentItemName = itemName;
 		hotItemName = "Blank";
 		itemMode = true;
 		// Goes through SetItemStatus, so the scene is redrawn and saved; itemMode then shows the
 		// new item full-screen and gotItem plays the pickup sound on that redraw.
-		SetItemStatus(str, OWNED, true);
+		SetItemStatus(itemName, OWNED, true);
 		noClkSnd = true;
 	}
 
@@ -4163,9 +4163,9 @@ public class GameController : MonoBehaviour {
 	/// <summary>
 	/// An unknown name reads as 0, the same as an item still in the room.
 	/// </summary>
-	int GetItemStatus(string str) {
+	int GetItemStatus(string itemName) {
 		for(int i = 0; i < item.Length; i++) {
-			if(item[i].itemName == str) {
+			if(item[i].itemName == itemName) {
 				return item[i].itemStatus;
 			}
 		}
@@ -4622,29 +4622,29 @@ public class GameController : MonoBehaviour {
 	}
 
 	void SetSound() {
-		AudioSource[] _a = GetComponents<AudioSource>();
+		AudioSource[] audioSources = GetComponents<AudioSource>();
 		// Sounds are assigned by component order on this object, so the AudioSource list must keep
 		// exactly this order and hold at least 20 entries.
-		mwOpenSound = _a[0];
-		brushSound = _a[1];
-		shelfOpenSound = _a[2];
-		click2Sound = _a[3];
-		closeDoorSound = _a[4];
-		lockedDoorSound = _a[5];
-		drawerSound = _a[6];
-		gadgetSound = _a[7];
-		getSound = _a[8];
-		dropSound = _a[9];
-		microWaveSound = _a[10];
-		paperSound = _a[11];
-		scissorSound = _a[12];
-		searchSound = _a[13];
-		spaceSound = _a[14];
-		unlockSound = _a[15];
-		upSound = _a[16];
-		zipperSound = _a[17];
-		unlock2Sound = _a[18];
-		screwSound = _a[19];
+		mwOpenSound = audioSources[0];
+		brushSound = audioSources[1];
+		shelfOpenSound = audioSources[2];
+		click2Sound = audioSources[3];
+		closeDoorSound = audioSources[4];
+		lockedDoorSound = audioSources[5];
+		drawerSound = audioSources[6];
+		gadgetSound = audioSources[7];
+		getSound = audioSources[8];
+		dropSound = audioSources[9];
+		microWaveSound = audioSources[10];
+		paperSound = audioSources[11];
+		scissorSound = audioSources[12];
+		searchSound = audioSources[13];
+		spaceSound = audioSources[14];
+		unlockSound = audioSources[15];
+		upSound = audioSources[16];
+		zipperSound = audioSources[17];
+		unlock2Sound = audioSources[18];
+		screwSound = audioSources[19];
 	}
 
 	void SetPos() {
@@ -4857,18 +4857,18 @@ public class GameController : MonoBehaviour {
 		}
 	}
 	
-	void LoadItemData(string str) {
+	void LoadItemData(string itemName) {
 		for(int i = 0; i < item.Length; i++) {
-			if(str == item[i].itemName) {
-				item[i].itemStatus = PlayerPrefs.GetInt(str);
+			if(itemName == item[i].itemName) {
+				item[i].itemStatus = PlayerPrefs.GetInt(itemName);
 			}
 		}
 	}
 
-	void SaveItemData(string str) {
+	void SaveItemData(string itemName) {
 		for(int i = 0; i < item.Length; i++) {
-			if(str == item[i].itemName) {
-				PlayerPrefs.SetInt(str, item[i].itemStatus);
+			if(itemName == item[i].itemName) {
+				PlayerPrefs.SetInt(itemName, item[i].itemStatus);
 				break;
 			}
 		}
