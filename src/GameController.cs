@@ -494,7 +494,7 @@ public class GameController : MonoBehaviour {
 								baseSceneName = "Room/HOOK_S5";
 								break;
 							case 3:
-								if((escapeDoorLock)) {
+								if(escapeDoorLock) {
 									baseSceneName = "Room/HOOK_S6";
 								} else {
 									baseSceneName = "Room/1S_OPEN";
@@ -4215,10 +4215,8 @@ public class GameController : MonoBehaviour {
 	/// give infinity, not an exception.
 	/// </summary>
 	void AdjustTouchPoint() {
-		int x = Screen.width;
-		int y = Screen.height;
-		adjustWidth = refWidth / x;
-		adjustHeight = refHeight / y;
+		adjustWidth = refWidth / Screen.width;
+		adjustHeight = refHeight / Screen.height;
 	}
 
 	bool StrToBool(string str) {
